@@ -22,6 +22,9 @@ public class AnimaIntroAnimation : MonoBehaviour
 
     public void MovePlayerToTargetPosition()
     {
+        Transform player = FindObjectOfType<Player>().transform;
+        player.position = playerTargetTranform.position;
+        player.rotation = playerTargetTranform.rotation;
     }
 
     public void PlayAnimaTeasingVoice()

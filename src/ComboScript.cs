@@ -134,6 +134,14 @@ public class ComboScript : MonoBehaviour
         comboText.text = comboCounter.ToString();
         // Every hit restarts the full timeToKill window, which Start sets to five seconds.
         timer = timeToKill;
+        if (specialCounter >= specialCombothreshold)
+        {
+            specialCounter = 0;
+            if (SpecialCount != null)
+            {
+                SpecialCount();
+            }
+        }
         comboTrigger();
         StartCoroutine(PulseEffectSecondWind());
     } 

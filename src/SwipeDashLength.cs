@@ -33,6 +33,7 @@ public class SwipeDashLength : MonoBehaviour
             if (firstTouch.phase == TouchPhase.Began)
             {
                 touchStartPos = firstTouch.position;
+                lastTouchPos = firstTouch.position;
                 // Arms one dash for this touch. The first Dash call after this uses it up, whether
                 // it comes from release or from the per-frame call below.
                 readyToDash = true;
@@ -52,9 +53,12 @@ public class SwipeDashLength : MonoBehaviour
 
         // continue to dash if planned
         Vector2 currDiff = lastTouchPos - touchStartPos;
-        // Runs every frame. readyToDash makes all calls after the first do nothing until the next
-        // touch begins.
-        Dash(currDiff);
+        // Dashes mid-swipe once the swipe is longer than maxSwipeLength. readyToDash makes all calls
+        // after the first do nothing until the next touch begins.
+        if (currDiff.magnitude > maxSwipeLength)
+        {
+            Dash(currDiff);
+        }
 
         // update position
         transform.position += currVel * Time.deltaTime;

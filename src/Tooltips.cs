@@ -57,6 +57,7 @@ public class Tooltips : MonoBehaviour
 
     void Awake()
     {
+        getAnddeactivateObjects();
     }
 
     /// <summary>
