@@ -1,4 +1,5 @@
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Base of the tests: a fresh engine per test, and small scene-building helpers.
@@ -29,5 +30,10 @@ public abstract class EngineTest
         {
             Engine.Tick(step);
         }
+    }
+
+    protected static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < 0.01f, "expected " + expected + ", got " + actual);
     }
 }
