@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; internal set; }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject() : this("New Game Object")
         {

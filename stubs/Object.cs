@@ -68,12 +68,6 @@ namespace UnityEngine
             return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            GameObject source = (GameObject)(Object)original;
-            return Instantiate(original, source.transform.position, source.transform.rotation);
-        }
-
         /// <summary>
         /// Copies the object's hierarchy and its components' field values (references into the
         /// copied hierarchy point at the copies), then activates the copy if the original was active.

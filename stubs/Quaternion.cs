@@ -102,11 +102,6 @@ namespace UnityEngine
             return FromNumerics(Numerics.Quaternion.Normalize(Numerics.Quaternion.CreateFromRotationMatrix(basis)));
         }
 
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            return LookRotation(forward, Vector3.up);
-        }
-
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
             return FromNumerics(Numerics.Quaternion.Lerp(ToNumerics(a), ToNumerics(b), Mathf.Clamp01(t)));
