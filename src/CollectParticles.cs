@@ -68,9 +68,9 @@ public class CollectParticles : MonoBehaviour
                 {
                     collect();
                 }
-                // Indexed by particle slot, so the check list must have at least as many entries
-                // as particles alive now.
-                emittedParticlesCheck[i] = true;
+                // Marks the first unmarked entry, as the slots shift once arrived particles are
+                // removed.
+                emittedParticlesCheck[emittedParticlesCheck.IndexOf(false)] = true;
                 emittedParticles[i].remainingLifetime = 0;
             }
         }

@@ -53,7 +53,7 @@ public class CollectParticlesManualTarget : MonoBehaviour
 
             if (emittedParticles[i].position == targetObject.transform.position)
             {
-                emittedParticlesCheck[i] = true;
+                emittedParticlesCheck[emittedParticlesCheck.IndexOf(false)] = true;
                 emittedParticles[i].remainingLifetime = 0;
             }        
         }

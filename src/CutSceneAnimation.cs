@@ -293,6 +293,8 @@ public class CutSceneAnimation : MonoBehaviour
     /// </summary>
     public void EndCutScene()
     {
+        // Stops the skip button's wait, so it never shows after the end.
+        StopAllCoroutines();
         // Runs on both normal end and skip, so anything that must happen after every cutscene
         // belongs in afterCutscene.
         afterCutscene.Invoke();

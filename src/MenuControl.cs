@@ -162,6 +162,7 @@ public class MenuControl : MonoBehaviour
         PermanentDataContainer.instance.english = false;
 
         gamePlayOn.GetComponent<ChangeColor>().OnButtonCorrectForLanguageChange();
+        gamePlayOff.GetComponent<ChangeColor>().OffButtonCorrectForLanguageChange();
     }
     public void LanguageEnglish()
     {
@@ -173,6 +174,7 @@ public class MenuControl : MonoBehaviour
         }
         PermanentDataContainer.instance.english = true;
 
+        gamePlayOn.GetComponent<ChangeColor>().OnButtonCorrectForLanguageChange();
         gamePlayOff.GetComponent<ChangeColor>().OffButtonCorrectForLanguageChange();
     }
 

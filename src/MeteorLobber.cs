@@ -60,7 +60,7 @@ public class MeteorLobber : MonoBehaviour
             rend.material.color = Color.Lerp(startColor, endColor, (alertDist - dis) / alertDist);
         }
         if (dis <= alertDist / 4) rend.material.color = Color.white;
-        if (dis <= 0.01f) { dropZone.SetActive(false); meteor.SetActive(false); }
+        if (dis <= 0.01f || meteor.transform.position.y <= dropZone.transform.position.y) { dropZone.SetActive(false); meteor.SetActive(false); }
     }
 
 

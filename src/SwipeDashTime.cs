@@ -36,6 +36,7 @@ public class SwipeDashTime : MonoBehaviour
                 // store state
                 touchStartTime = Time.unscaledTime;
                 touchStartPos = firstTouch.position;
+                lastTouchPos = firstTouch.position;
                 readyToDash = true;
             }
             else if (firstTouch.phase == TouchPhase.Ended)

@@ -50,6 +50,9 @@ public class CombatTests : EngineTest
         CollectParticles.CollectCharge count = () => collected++;
         CollectParticles.collect += count;
         collector.collectParticles.Play();
+        collector.transform.position = new Vector3(2.95f, 0, 0);
+        collector.collectParticles.Emit(1);
+        collector.transform.position = Vector3.zero;
         collector.collectParticles.Emit(1);
 
         Run(1.1f);
@@ -57,7 +60,7 @@ public class CombatTests : EngineTest
         Assert.InRange(particles[0].position.x, 0.01f, 2.9f);
         Run(1f);
         CollectParticles.collect -= count;
-        Assert.Equal(1, collected);
+        Assert.Equal(2, collected);
         Assert.Equal(0, collector.collectParticles.GetParticles(particles));
         Assert.False(collector.collectParticles.isPlaying);
         Assert.Null(collector.targetObject);
@@ -94,12 +97,15 @@ public class CombatTests : EngineTest
         collector.speed = 1;
         sink.SetActive(true);
         system.Play();
-        system.Emit(2);
+        sink.transform.position = new Vector3(0, 1.5f, 0);
+        system.Emit(1);
+        sink.transform.position = Vector3.zero;
+        system.Emit(1);
         ParticleSystem.Particle[] particles = new ParticleSystem.Particle[2];
 
         Run(2f);
-        system.GetParticles(particles);
-        Assert.Equal(1f, particles[1].position.y, 1);
+        Assert.Equal(1, system.GetParticles(particles));
+        Assert.Equal(1f, particles[0].position.y, 1);
         Run(1.2f);
         Assert.Equal(0, system.GetParticles(particles));
         Assert.False(system.isPlaying);

@@ -127,6 +127,11 @@ public class CutsceneTests : EngineTest
         Assert.True(player.canMove);
         Run(4f);
         Assert.Equal(3, log.Count);
+
+        Engine.Reset();
+        BuildCutscene(true, Step("short", 1));
+        Run(2.2f);
+        Assert.False(Utility.GetAnyObjectWithName(GameObject.Find("IngameUI"), "SkipAnimationButton").activeSelf);
     }
 
     [Fact]

@@ -94,6 +94,11 @@ public class MenuTests : EngineTest
         }
     }
 
+    Sprite[] Toggles()
+    {
+        return new[] { menu.gamePlayOn, menu.gamePlayOff }.Select(t => t.GetComponent<Image>().sprite).ToArray();
+    }
+
     GameObject[] Menus()
     {
         return Enumerable.Range(0, 6).Select(i => menu.transform.GetChild(i).gameObject).ToArray();
@@ -185,15 +190,16 @@ public class MenuTests : EngineTest
     public void LanguageButtonsSwapTheSprites()
     {
         BuildMenu();
+        PermanentDataContainer.instance.cameraShake = false;
         menu.LanguageDanish();
         AssertLanguage(danishSprites, items);
         Assert.False(PermanentDataContainer.instance.english);
-        Assert.Same(toggleSprites[4], menu.gamePlayOn.GetComponent<Image>().sprite);
+        Assert.Equal(new[] { toggleSprites[5], toggleSprites[6] }, Toggles());
 
         menu.LanguageEnglish();
         AssertLanguage(englishSprites, items);
         Assert.True(PermanentDataContainer.instance.english);
-        Assert.Same(toggleSprites[3], menu.gamePlayOff.GetComponent<Image>().sprite);
+        Assert.Equal(new[] { toggleSprites[1], toggleSprites[2] }, Toggles());
     }
 
     [Fact]

@@ -128,7 +128,7 @@ public class SpiritTests : EngineTest
         Assert.True(heights[0] - heights[1] < heights[1] - heights[2]);
 
         lobber.meteor.GetComponent<MeteorDescent>().enabled = false;
-        foreach (float height in new[] { 3, 0.5f, 0.005f })
+        foreach (float height in new[] { 3, 0.5f, -0.05f })
         {
             lobber.meteor.transform.position = new Vector3(1, height, 5);
             Engine.Tick(0.02f);

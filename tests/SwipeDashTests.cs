@@ -84,6 +84,10 @@ public class SwipeDashTests : EngineTest
         Touch(TouchPhase.Began, 0, 0);
         Touch(TouchPhase.Ended, -50, 0);
         Assert.Equal(270, Heading(), 3);
+        float z = player.transform.position.z;
+        Touch(TouchPhase.Began, 50, 0);
+        Run(0.2f);
+        Assert.Equal(z, player.transform.position.z);
     }
 
     [Fact]
