@@ -128,7 +128,7 @@ public class AnimaBehaviour : MonoBehaviour
             Vector3 closestDirection = new Vector3(0, 0, 0);
             float minDist = float.PositiveInfinity;
 
-            for (int i = 0; i < pathDirections.Count; i++)
+            for (int i = 0; i < pathObjects.Count; i++)
             {
                 float playerToPath = Vector3.Distance(pathDirections[i], -playerDir);
                 if (playerToPath < minDist)

@@ -47,10 +47,15 @@ public class CameraShake : MonoBehaviour
     {
         shakeDuration = shakeDurationParam;
         screenShakeMult = screenShakeMultParam;
+        // A new shake replaces a running one and keeps its resting position.
+        StopAllCoroutines();
+        if (!shaking)
+        {
+            // The resting position is taken here, before the coroutine first moves the camera.
+            originalPos = transform.localPosition;
+        }
         shaking = true;
         shakeTime = 0;
-        // The resting position is taken here, before the coroutine first moves the camera.
-        originalPos = transform.localPosition;
         StartCoroutine(Shake());
     }
 
@@ -59,8 +64,7 @@ public class CameraShake : MonoBehaviour
     /// </summary>
     IEnumerator Shake()
     {
-        // With camShakeEnabled false the coroutine ends at once and the shaking flag set in
-        // ShakeCam is never cleared.
+        // With camShakeEnabled false the coroutine only puts the camera back.
         if (camShakeEnabled)
         {
             // Handle the shake itself
@@ -71,17 +75,16 @@ public class CameraShake : MonoBehaviour
                 transform.localPosition = new Vector3(originalPos.x + shakeX * screenShakeMult * UnityEngine.Random.value,
                     originalPos.y + shakeY * screenShakeMult * UnityEngine.Random.value, originalPos.z + shakeZ * screenShakeMult * UnityEngine.Random.value);
 
-                screenShakeIntervalTimer -= screenShakeInterval;
+                screenShakeIntervalTimer = screenShakeInterval;
                 // Each step adds at least screenShakeInterval, so a shake of 0.5 seconds with a
                 // 0.1 interval takes about five steps even when frames are short.
                 shakeTime += Mathf.Max(Time.unscaledDeltaTime, screenShakeInterval);
             }
-
-            shaking = false;
-
-            // Restores the position captured in ShakeCam, so starting a new shake mid-shake makes
-            // the displaced position the new resting point.
-            transform.localPosition = originalPos;
         }
+
+        shaking = false;
+
+        // Restores the position captured in ShakeCam.
+        transform.localPosition = originalPos;
     }
 }

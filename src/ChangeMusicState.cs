@@ -8,10 +8,15 @@ using UnityEngine.AI;
 public class ChangeMusicState : MonoBehaviour
 {
     /// <summary>
-    /// Static, so the count is shared by every instance and kept across scene loads until the
-    /// domain reloads; it is never reset here.
+    /// Static, so the count is shared by every instance; it starts again from zero once an
+    /// instance is destroyed, as on a scene load.
     /// </summary>
     private static int safeCounter = 0;
+
+    void OnDestroy()
+    {
+        safeCounter = 0;
+    }
 
     /// <summary>
     /// Makes the music state machine transition into the Battle state

@@ -35,7 +35,7 @@ public class SwipeDashTestPlayer : MonoBehaviour
     {
         // spawn target away from player
         Vector3 spawnOffset = Random.onUnitSphere * spawnDistance;
-        Vector3 spawnLocation = transform.position + new Vector3(spawnOffset.x, 0, spawnOffset.z);
+        Vector3 spawnLocation = transform.position + new Vector3(spawnOffset.x, 0, spawnOffset.z).normalized * spawnDistance;
         Instantiate(targetPrefab, spawnLocation, Quaternion.identity);
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class CameraTests : EngineTest
@@ -92,6 +93,7 @@ public class CameraTests : EngineTest
         shake.transform.localPosition = new Vector3(1, 2, 3);
         shake.shakeX = shake.shakeY = shake.shakeZ = 2;
         shake.screenShakeInterval = 0.1f;
+        Engine.Tick(0.02f);
         shake.ShakeCam(0.5f, 0.5f);
         Engine.Tick(0.02f);
         Vector3 offset = shake.transform.localPosition - new Vector3(1, 2, 3);
@@ -100,7 +102,14 @@ public class CameraTests : EngineTest
         {
             Assert.InRange(axis, 0, 1);
         }
+        Vector3 jitter = shake.transform.localPosition;
+        Run(0.06f);
+        Assert.Equal(jitter, shake.transform.localPosition);
         Run(0.2f);
+        shake.ShakeCam(0.5f, 0.5f);
+        Run(0.3f);
+        Assert.NotEqual(new Vector3(1, 2, 3), shake.transform.localPosition);
+        Run(0.3f);
         Assert.Equal(new Vector3(1, 2, 3), shake.transform.localPosition);
 
         shake.camShakeEnabled = false;
@@ -129,11 +138,14 @@ public class CameraTests : EngineTest
         Assert.Equal("Intro", AkSoundEngine.states["Boss_Phases"]);
         music.SetMusicStateSafe();
         Assert.Equal("Safe", AkSoundEngine.states["Music_State"]);
-        float first = AkSoundEngine.rtpcValues["Safe_Zone_Progress"];
         music.SetMusicStateSafe();
         Make<ChangeMusicState>("Other").SetMusicStateSafe();
-        Assert.Equal(first + 2, AkSoundEngine.rtpcValues["Safe_Zone_Progress"]);
+        Assert.Equal(3, AkSoundEngine.rtpcValues["Safe_Zone_Progress"]);
         music.PlayPhaseChange();
         Assert.Equal(new[] { "Play_Phase_Change" }, AkSoundEngine.postedEvents);
+        SceneManager.LoadScene(0);
+        Engine.Tick(0.02f);
+        Make<ChangeMusicState>("Music").SetMusicStateSafe();
+        Assert.Equal(1, AkSoundEngine.rtpcValues["Safe_Zone_Progress"]);
     }
 }

@@ -45,6 +45,16 @@ public class SpiritTests : EngineTest
     }
 
     [Fact]
+    public void SpareDirectionsAreNeverPicked()
+    {
+        Make("Player", null, "Player").transform.position = new Vector3(2, 0, 0);
+        BuildSpirit(new Vector3(3, 0, 0));
+        spirit.pathDirections.Add(Vector3.zero);
+        Run(1f);
+        Near(new Vector3(1, 0, 0), spirit.transform.position);
+    }
+
+    [Fact]
     public void SpiritIdlesAndLuresEveryThreeToFourSeconds()
     {
         BuildSpirit();

@@ -35,7 +35,7 @@ public class SwipeDashTests : EngineTest
         Assert.Equal(2, targets.Length);
         GameObject target = targets[1].gameObject;
         Assert.Equal(0, target.transform.position.y);
-        Assert.InRange(target.transform.position.magnitude, 0.001f, 6);
+        Assert.Equal(6, target.transform.position.magnitude, 3);
 
         player.SendMessage("OnTriggerEnter", target.AddComponent<Collider>());
         Engine.Tick(0.02f);
