@@ -53,7 +53,7 @@ public class MotionMatching : MonoBehaviour
     const float NEW_TRANSITION_DELAY = 0.5f;
 
     const float TRAJECTORY_CURVATURE = 0.03f;
-    const float VELOCITY_CHANGE_IGNORE_TRESHOLD = 0.1f;
+    const float VELOCITY_CHANGE_IGNORE_THRESHOLD = 0.1f;
 
     const float TRAJECTORY_SECONDS = 1.0f;
     const int TRAJECTORY_SEARCH_ITERATION_COUNT = 3;
@@ -215,7 +215,7 @@ public class MotionMatching : MonoBehaviour
             prevTargetVel = targetVelocity;
 
             float timeElapsed = (Time.time - transitionStartTime);
-            if (timeElapsed > NEW_TRANSITION_DELAY && velocityDelta < VELOCITY_CHANGE_IGNORE_TRESHOLD)
+            if (timeElapsed > NEW_TRANSITION_DELAY && velocityDelta < VELOCITY_CHANGE_IGNORE_THRESHOLD)
             {
                 MotionState candidateState = database.frames[currClosestStateId].state;
                 candidateTrajectoryVisualizer.UpdatePoints(candidateState.pastPositions, candidateState.futurePositions);

@@ -16,7 +16,7 @@ public class SwipeDashLength : MonoBehaviour
     private float maxSwipeLength = 40f;
 
     private bool readyToDash = true;
-    private float dashSpeedSustaionTime = 0.2f; // movement will stay at max speed for 0.2 seconds, then fadeout
+    private float dashSpeedSustainTime = 0.2f; // movement will stay at max speed for 0.2 seconds, then fadeout
 
     // Start is called before the first frame update
     public void Start()
@@ -64,7 +64,7 @@ public class SwipeDashLength : MonoBehaviour
         transform.position += currVel * Time.deltaTime;
 
         // fadeout the dash after 
-        if (dashStartTime + dashSpeedSustaionTime < Time.time)
+        if (dashStartTime + dashSpeedSustainTime < Time.time)
         {
             // Shrinks velocity by a fraction each frame. At 60 fps that is 8/60, about 13% per
             // frame, so the slowdown only approaches zero.

@@ -17,7 +17,7 @@ public class SwipeDashTime : MonoBehaviour
     public float maxSwipeTime = 0.1f;
 
     private bool readyToDash = true;
-    private float dashSpeedSustaionTime = 0.2f; // movement will stay at max speed for 0.2 seconds, then fadeout
+    private float dashSpeedSustainTime = 0.2f; // movement will stay at max speed for 0.2 seconds, then fadeout
 
     // Start is called before the first frame update
     public void Start()
@@ -64,7 +64,7 @@ public class SwipeDashTime : MonoBehaviour
         transform.position += currVel * Time.deltaTime;
 
         // fadeout the dash after 
-        if (dashStartTime + dashSpeedSustaionTime < Time.time)
+        if (dashStartTime + dashSpeedSustainTime < Time.time)
         {
             // Each frame removes deltaTime × 8 of the remaining velocity, about 13% at 60 fps.
             currVel = Vector3.Lerp(currVel, Vector3.zero, Time.deltaTime * dashFadeout);

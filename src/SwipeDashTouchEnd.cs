@@ -13,7 +13,7 @@ public class SwipeDashTouchEnd : MonoBehaviour
     private Vector3 currVel = Vector3.zero;
 
     private bool readyToDash = true;
-    private float dashSpeedSustaionTime = 0.2f; // movement will stay at max speed for 0.2 seconds, then fadeout
+    private float dashSpeedSustainTime = 0.2f; // movement will stay at max speed for 0.2 seconds, then fadeout
 
     // Start is called before the first frame update
     public void Start()
@@ -50,7 +50,7 @@ public class SwipeDashTouchEnd : MonoBehaviour
         transform.position += currVel * Time.deltaTime;
 
         // fadeout the dash after 
-        if (dashStartTime + dashSpeedSustaionTime < Time.time)
+        if (dashStartTime + dashSpeedSustainTime < Time.time)
         {
             // About 13% of the velocity is removed per frame at 60 fps once the 0.2 s hold is
             // over.
