@@ -5,7 +5,7 @@ using UnityEngine.Events;
 /// <summary>
 /// Responsible for shaking the camera to create a screen shake effect.
 /// Attached to Counter in Tutorial and ArchePuzzle for the Shake() animationEvent function to work. 
-/// Called on the camera in Input_JoystickDragDash.cs and BossBehavior.cs
+/// Called on the camera in InputJoystickDragDash.cs and BossBehavior.cs
 /// </summary>
 public class CameraShake : MonoBehaviour
 {
@@ -41,7 +41,7 @@ public class CameraShake : MonoBehaviour
     }
 
     /// <summary>
-    /// Called in Input_JoystickDragDash.cs and BossBehavior.cs, executes the Shake() coroutine
+    /// Called in InputJoystickDragDash.cs and BossBehavior.cs, executes the Shake() coroutine
     /// </summary>
     public void ShakeCam(float screenShakeMultParam, float shakeDurationParam)
     {

@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class DangerZone : MonoBehaviour
 {
-    Player Player;
+    Player player;
     [Header("IMPORTANT:")]
     [Header("Player needs the player script on it for this to function!")]
     [Header("")]
@@ -20,7 +20,7 @@ public class DangerZone : MonoBehaviour
 
     public void Awake()
     {
-        Player = GameObject.FindGameObjectWithTag("Player").transform.GetComponent<Player>();
+        player = GameObject.FindGameObjectWithTag("Player").transform.GetComponent<Player>();
 
         // Zones stay harmless for delay seconds after Awake.
         StartCoroutine("dangerZonesActive");
@@ -74,9 +74,9 @@ public class DangerZone : MonoBehaviour
         yield return new WaitForSeconds(delay);
         // A dashing player takes no damage at the moment the countdown ends, and a new countdown
         // may begin.
-        if (Player.dashing == false)
+        if (player.dashing == false)
         {
-            Player.TakeDamage(gameObject);
+            player.TakeDamage(gameObject);
         }
         deathIncoming = false;
     }

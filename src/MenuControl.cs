@@ -233,9 +233,9 @@ public class MenuControl : MonoBehaviour
         }
     }
 
-    public void LoadScene1(int higherNumber)
+    public void LoadScene1(int sceneIndex)
     {
-        SceneManager.LoadScene(higherNumber);
+        SceneManager.LoadScene(sceneIndex);
     }
 
     public void TempStartGame()
