@@ -209,9 +209,8 @@ public class AnimaBehaviour : MonoBehaviour
         }
 
        
-        GameObject TeleportPoint = new GameObject("teleportPoint");
-        TeleportPoint.transform.parent = pathObjectsContainer.transform;
-        teleportPoint = TeleportPoint;
+        teleportPoint = new GameObject("teleportPoint");
+        teleportPoint.transform.parent = pathObjectsContainer.transform;
     }
 
     void OnDrawGizmos()

@@ -58,7 +58,7 @@ public class CollectParticles : MonoBehaviour
         {
             // Speed is drawn again for every particle on each pass, an integer from 5 to 11 units
             // per second.
-            emittedParticles[i].position = Vector3.MoveTowards(emittedParticles[i].position, targetObject.transform.position, Time.deltaTime * Mathf.FloorToInt(UnityEngine.Random.Range(5, 12)));
+            emittedParticles[i].position = Vector3.MoveTowards(emittedParticles[i].position, targetObject.transform.position, Time.deltaTime * UnityEngine.Random.Range(5, 12));
 
             // Exact equality holds only once MoveTowards has reached the target, since it never
             // overshoots.

@@ -240,7 +240,6 @@ public class MenuControl : MonoBehaviour
 
     public void TempStartGame()
     {
-        int setLevelOpen = Mathf.Max(PermanentDataContainer.instance.levelProgress, SceneManager.GetActiveScene().buildIndex + 1);
         fadeScript.FadeOut();
         StartCoroutine(LoadingScreen());
         SceneManager.LoadScene("Intro Cinematic");
